@@ -122,5 +122,23 @@ namespace BCracker
 			ExecuteUpdateOpen(sql);
 			CloseConnection();	
 		}
+		/// <summary>
+		/// Values bind to the "?" placeholders by position, as in ExecuteQuery(sql, values).
+		/// </summary>
+		public void ExecuteUpdate(string sql, params object[] values)
+		{
+			OpenConnection();
+			OleDbCommand cmd  = new OleDbCommand(sql);
+
+			try {
+				cmd.Connection     = Connection;
+				foreach (object value in values)
+					cmd.Parameters.AddWithValue("?", value);
+				cmd.ExecuteNonQuery();
+			} catch (Exception e) {
+				Console.WriteLine(e);
+			}
+			CloseConnection();
+		}
 	}
 }

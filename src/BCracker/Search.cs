@@ -5,7 +5,6 @@ using System.Data;
 using System.IO;
 
 namespace BCracker{
-	public delegate void SearchDelegate(SearchStatus status, Hit hit, Term term);
 
 	public class Search{
 
