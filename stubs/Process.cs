@@ -2,7 +2,7 @@
 // Mono: it hands the address or file to xdg-open, through the real Process class.
 namespace System.Diagnostics
 {
-	public class Process
+	internal class Process
 	{
 		public static void Start(string fileName)
 		{

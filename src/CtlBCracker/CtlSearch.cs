@@ -413,7 +413,9 @@ namespace CtlBCracker
 			switch (status){
 				
 				case SearchStatus.Match:
-					AddMatch(match);
+					// Match's thread calls this; only matches are marshalled, not every hit.
+					if (InvokeRequired) BeginInvoke(new SearchDelegate(searchHandler), status, hit, match);
+					else AddMatch(match);
 				break;
 
 				// Hit events are ignored here. Only matches are added to a list from the search
