@@ -5,8 +5,8 @@
 # from help/, and libkernel32.so, the timing library that stands in for Kernel32.dll.
 set -e
 cd "$(dirname "$0")/.."
-PKGS="mono-complete libgdiplus xvfb xauth imagemagick fonts-dejavu-core sqlite3 gcc fp-utils-3.2.2 xchm
-	cups printer-driver-cups-pdf"
+PKGS="mono-complete libgdiplus xvfb xauth x11-utils openbox imagemagick fonts-dejavu-core sqlite3 gcc
+	fp-utils-3.2.2 xchm cups printer-driver-cups-pdf"
 if ! dpkg -s $PKGS >/dev/null 2>&1; then
 	apt-get update -qq
 	DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $PKGS >/dev/null
