@@ -166,7 +166,7 @@ namespace BCracker
 			}
 			Queue queue = new Queue();
 			foreach (string line in txtWords.Lines) {
-				string eng = Regex.Replace(line.ToUpper(), "[^A-Z0-9]", "");
+				string eng = Regex.Replace(line.ToUpperInvariant(), "[^A-Z0-9]", "");
 				if (eng.Length == 0) continue;
 				SearchItem si = new SearchItem(eng);
 				if (si.heb.Length <= 3) {

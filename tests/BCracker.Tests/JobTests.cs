@@ -258,7 +258,10 @@ namespace BCracker.Tests
 				Call(sp, "printDocument_PrintPage", null, new System.Drawing.Printing.PrintPageEventArgs(g,
 					new Rectangle(100, 100, 650, 900), new Rectangle(0, 0, 850, 1100), new System.Drawing.Printing.PageSettings()));
 			}
-			Assert.Contains(Enumerable.Range(0, 100), y => page.GetPixel(425, 600 + y * 4).ToArgb() != Color.White.ToArgb());
+			// the highlighted letters are blue, the others on Gainsboro, which only the matrix has
+			int[] colours = Enumerable.Range(0, 850 * 1100).Select(i => page.GetPixel(i % 850, i / 850).ToArgb()).ToArray();
+			Assert.Contains(Color.Blue.ToArgb(), colours);
+			Assert.Contains(Color.Gainsboro.ToArgb(), colours);
 		}
 
 		[Fact]
