@@ -73,6 +73,7 @@ namespace CtlBCracker
 		private Queue qVerses;
 		private string Bible="old";
 		private Hit hitCurrent;
+		private Queue pendingMatches = new Queue();
 
 
   		public Hit currentHit{
@@ -226,6 +227,7 @@ namespace CtlBCracker
 					lvis[i] = hits[i].GetListViewItem();
 				}
 			
+				lstHits.BeginUpdate();
 				lstHits.Items.AddRange(lvis);
 				lstHits.Refresh();
 				lstHits.EnsureVisible(lstHits.Items.Count-1);
@@ -233,6 +235,7 @@ namespace CtlBCracker
 				foreach(ColumnHeader ch in lstHits.Columns){
 					ch.Width=-1;
 				}
+				lstHits.EndUpdate();
 			
 			}
 			
@@ -413,9 +416,12 @@ namespace CtlBCracker
 			switch (status){
 				
 				case SearchStatus.Match:
-					// Match's thread calls this; only matches are marshalled, not every hit.
-					if (InvokeRequired) BeginInvoke(new SearchDelegate(searchHandler), status, hit, match);
-					else AddMatch(match);
+					// Match's thread calls this: its matches wait in a queue that the window's
+					// thread lists in one update, as adding them one by one is slow for many.
+					lock (pendingMatches) {
+						pendingMatches.Enqueue(match);
+						if (pendingMatches.Count == 1) BeginInvoke(new MethodInvoker(AddPendingMatches));
+					}
 				break;
 
 				// Hit events are ignored here. Only matches are added to a list from the search
@@ -427,6 +433,19 @@ namespace CtlBCracker
 		}
 		
 
+
+		private void AddPendingMatches(){
+			lstMatches.BeginUpdate();
+			while (true){
+				Match match;
+				lock (pendingMatches){
+					if (pendingMatches.Count == 0) break;
+					match = (Match)pendingMatches.Dequeue();
+				}
+				AddMatch(match);
+			}
+			lstMatches.EndUpdate();
+		}
 
 		public void BookListener(){
 			search.matrixValid=false;

@@ -316,13 +316,24 @@ namespace BCracker.Tests
 			CtlConfig config = Field<CtlConfig>("ctlConfig");
 			Assert.Contains(config, Field<NavigationPane>("navConfig").Controls.Cast<Control>());
 			((TextBox)Get(config, "txtMaxSkip")).Text = "49";
-			TrackBar width = (TrackBar)Get(config, "trackBarMatchWidth");
-			width.Value = 1;
-			Call(config, "trackBarMatchWidth_Scroll", width, EventArgs.Empty);
-
+			new Conf().AddToDictionary("GOD", "àìäéí");
 			SearchFor("TORA", "תורה");
+			SearchFor("GOD");
 			Assert.All(new Conf().GetHits(), h => Assert.True(Math.Abs(h.skip) <= 49));
-			Assert.Equal(1, new Conf().matchWidth);
+
+			TrackBar width = (TrackBar)Get(config, "trackBarMatchWidth");
+			int[] matched = new int[2];
+			for (int i = 0; i < 2; i++)
+			{
+				width.Value = i == 0 ? 1 : 20;
+				Call(config, "trackBarMatchWidth_Scroll", width, EventArgs.Empty);
+				Call(w.ctlSearch, "btnClearMatches_Click", null, EventArgs.Empty);
+				SelectWords("TORA", "GOD");
+				Dismissing(() => Call(w, "btnMatch_Click", null, EventArgs.Empty));
+				Application.DoEvents();
+				matched[i] = Ctl<ListView>("lstMatches").Items.Count;
+			}
+			Assert.True(matched[1] > matched[0]);
 		}
 
 		string FakeBrowser()
