@@ -124,8 +124,8 @@ namespace BCracker.Tests
 			DataTable dt = (DataTable)grid.DataSource;
 			Assert.Equal(50, dt.Columns.Count);
 			Assert.Equal("תורה", string.Concat(Enumerable.Range(0, 4).Select(r => dt.Rows[r][5])));
-			Assert.Equal(Color.Blue, CellColour(grid, 2, 5));
-			Assert.Equal(Color.Gainsboro, CellColour(grid, 2, 6));
+			Assert.Equal(Color.Blue.ToArgb(), CellColour(grid, 2, 5).ToArgb());
+			Assert.Equal(Color.Gainsboro.ToArgb(), CellColour(grid, 2, 6).ToArgb());
 			Assert.Equal("TORA", w.ctlSearch.pnlLegendLeft.Controls[0].Text);
 			Assert.Contains("<b>Genesis - 1 : 1</b> In the beginning", w.ctlSearch.rtReader.Text);
 		}
@@ -142,9 +142,7 @@ namespace BCracker.Tests
 				CurrencyManager cm = (CurrencyManager)grid.BindingContext[grid.DataSource];
 				Call(column, "Paint", g, new Rectangle(0, 0, 20, 20), cm, row, Brushes.White, Brushes.Black, false);
 			}
-			Color c = bmp.GetPixel(1, 1);
-			return Color.FromArgb(c.R, c.G, c.B) == Color.FromArgb(Color.Blue.R, Color.Blue.G, Color.Blue.B) ? Color.Blue
-				: c.ToArgb() == Color.Gainsboro.ToArgb() ? Color.Gainsboro : c;
+			return bmp.GetPixel(1, 1);
 		}
 
 		void SearchTwoWords()
