@@ -898,9 +898,10 @@ namespace BCracker {
 					break;
 				case "navDictionary":
 					pnlBody_Revamp();
+					foreach (Control old in new ArrayList(navDictionary.Controls)) old.Dispose();
 					navDictionary.Controls.Clear();
-					// A new dictionary control is built on each visit, and the old one is removed
-					// by the Clear above.
+					// A new dictionary control is built on each visit, and the old one is disposed
+					// and removed above.
 					CtlDictionary ctlDic = new CtlDictionary();
 					navDictionary.Controls.Add(ctlDic);
 					ctlDic.Dock = DockStyle.Fill;
@@ -913,6 +914,7 @@ namespace BCracker {
 					}
 					else {
 						pnlBody_Revamp();
+						foreach (Control old in new ArrayList(navVerseOfDay.Controls)) old.Dispose();
 						navVerseOfDay.Controls.Clear();
 						CtlBCracker.VerseOfDay ctlVOD = new VerseOfDay();
 						navVerseOfDay.Controls.Add(ctlVOD);
@@ -971,9 +973,12 @@ namespace BCracker {
 		} // end method
 		private void txtSearch_TextChanged(object sender, System.EventArgs e) {
 			TextBox tb=(TextBox)sender;
-			// Filter is idempotent, so this reassignment stops after at most one more pass. A
-			// dictionary entry overrides the automatic transliteration.
+			// Filter is idempotent, so this reassignment stops after at most one more pass; the
+			// caret stays after the letters kept before it. A dictionary entry overrides the
+			// automatic transliteration.
+			int caret=Filter(tb.Text.Substring(0,tb.SelectionStart)).Length;
 			tb.Text=Filter(tb.Text);
+			tb.SelectionStart=caret;
 			string heb=CtlDictionary.Lookup(tb.Text);
 			if (heb==null) 
 				lHebrew.Text=Trans.EngToUni(tb.Text);
@@ -1083,10 +1088,10 @@ namespace BCracker {
 				lHebrew.Text=key+lHebrew.Text;
 		} // end KeyListener
 		private void rbOld_CheckedChanged(object sender, System.EventArgs e) {
-			if (rbOld.Checked) d("old");
+			if (rbOld.Checked && d!=null) d("old");
 		} // end method
 		private void rbNew_CheckedChanged(object sender, System.EventArgs e) {
-			if (rbNew.Checked) d("new");
+			if (rbNew.Checked && d!=null) d("new");
 		} // end method
 		private void btnClear_Click(object sender, System.EventArgs e) {
 			ctlSearch.Clear();

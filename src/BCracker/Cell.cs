@@ -51,7 +51,7 @@ namespace BCracker
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return row * 31 + col;
         }
     }
 }

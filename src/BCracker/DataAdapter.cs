@@ -36,7 +36,7 @@ namespace BCracker
 
 		/// <summary>
 		/// Reuses one connection; it is closed first because the connection string can only be set
-		/// while closed. Errors are only printed, so the returned connection may not be open.
+		/// while closed. Errors are printed and thrown on.
 		/// </summary>
 		public OleDbConnection OpenConnection()
 		{
@@ -57,6 +57,7 @@ namespace BCracker
 			catch (Exception e) 
 			{
 				Console.WriteLine(e);
+				throw;
 			}
 			return Connection;
 		}
@@ -94,10 +95,13 @@ namespace BCracker
 			DataSet ds = new DataSet();
 			OleDbDataAdapter da = new OleDbDataAdapter();
 			da.SelectCommand = Command;
-			da.Fill( ds );
 			// The table is filled before closing, so the result stays usable without the
 			// connection.
-			CloseConnection();
+			try {
+				da.Fill( ds );
+			} finally {
+				CloseConnection();
+			}
 			return ds.Tables[ 0 ];
 		}
 		/// <summary>
@@ -114,13 +118,17 @@ namespace BCracker
 				cmd.ExecuteNonQuery();
 			} catch (Exception e) {
 				Console.WriteLine(e);
+				throw;
 			}
 		}
 		public void ExecuteUpdate(string sql)
 		{
 			OpenConnection();
-			ExecuteUpdateOpen(sql);
-			CloseConnection();	
+			try {
+				ExecuteUpdateOpen(sql);
+			} finally {
+				CloseConnection();	
+			}
 		}
 		/// <summary>
 		/// Values bind to the "?" placeholders by position, as in ExecuteQuery(sql, values).
@@ -137,8 +145,10 @@ namespace BCracker
 				cmd.ExecuteNonQuery();
 			} catch (Exception e) {
 				Console.WriteLine(e);
+				throw;
+			} finally {
+				CloseConnection();
 			}
-			CloseConnection();
 		}
 	}
 }

@@ -238,7 +238,7 @@ namespace BCracker
             // Middle letter of the skipper laid out on a grid skip columns wide. Offset 1000,
             // length 5, skip 50 gives 1100, so column 0, row 22. With width 3 the box spans
             // columns 0 to 3 and rows 19 to 25.
-            int halfWord = skipper.offset + ((h1.word.Length / 2) * Math.Abs(skipper.skip));
+            int halfWord = skipper.offset + ((skipper.heb.Length / 2) * Math.Abs(skipper.skip));
             int col1 = halfWord % skip;
             int row1 = halfWord / skip;
 

@@ -125,8 +125,10 @@ namespace BCracker{
 			return    array;
 		}
 		public void Find(Queue q){
-			qSearches = q;
-			startThread();
+			lock(this){
+				qSearches = q;
+				startThread();
+			}
 		}
 		public void startThread(){
 			if (thread==null){
@@ -221,7 +223,7 @@ namespace BCracker{
 					timer.Stop();
 					System.Console.WriteLine("inLoop: "+ inLoop);
 					System.Console.WriteLine("outLoop: "+ outLoop);
-					System.Console.WriteLine("findLoop: "+ findLoop +" @ "+ ((findLoop*100)/(inLoop))+"%.");
+					System.Console.WriteLine("findLoop: "+ findLoop +" @ "+ ((findLoop*100)/Math.Max(inLoop,1))+"%.");
 					System.Console.WriteLine("seconds: "+ timer.Duration);
 					System.Console.WriteLine("found: " + found);
 					if (found == 0) {
@@ -230,8 +232,12 @@ namespace BCracker{
 				}							
 						
 				h(SearchStatus.Done,     null, null);
-				// Clearing the thread lets startThread start a new search later.
-				thread = null;
+				// Clearing the thread lets startThread start a new search later; a queue that
+				// Find handed over after the loop ended starts one now.
+				lock(this){
+					thread = null;
+					if (qSearches.Count!=0) startThread();
+				}
 			}
 			catch (ThreadAbortException){
 				Console.WriteLine("Abortion caught");

@@ -378,6 +378,7 @@ namespace BCracker.Tests
 				Assert.Equal(1, SearchFor("TORAH"));
 				Assert.Equal(1, Dismissing(() => Call(w, "btnMatch_Click", null, EventArgs.Empty)));
 				Assert.Equal(1, Dismissing(() => Select("navBible")));
+				Field<RadioButton>("rbNew").Checked = true;
 				Assert.Equal(1, Dismissing(() => Select("navVerseOfDay")));
 			});
 			Assert.Equal(4, opened.Length);

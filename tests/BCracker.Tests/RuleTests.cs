@@ -63,6 +63,9 @@ namespace BCracker.Tests
 			List<SearchStatus> statuses = new List<SearchStatus>();
 			Assert.Empty(RunSearch("ץץץץץץ", 1000, statuses));
 			Assert.Equal(new SearchStatus[] { SearchStatus.Start, SearchStatus.NotFound, SearchStatus.Done }, statuses.ToArray());
+			statuses.Clear();
+			Assert.Empty(RunSearch("xyzw", 1000, statuses));   // letters the matrix lacks: no pairs at all
+			Assert.Equal(new SearchStatus[] { SearchStatus.Start, SearchStatus.NotFound, SearchStatus.Done }, statuses.ToArray());
 		}
 
 		[Fact]
@@ -76,6 +79,8 @@ namespace BCracker.Tests
 			Assert.False(m.Matches(new Hit("A", "à", 10, 4), new Hit("B", "á", 20, -3)));
 			Assert.False(m.Matches(h1, new Hit("AAAA", "àààà", 1105, 45)));   // same word
 			Assert.False(m.Matches(h1, new Hit("BBBB", "áááá", 1105, 30)));   // skips 20 apart
+			// the skipper's own middle letter (1200: row 24) sets the box, not the other word's
+			Assert.True(m.Matches(new Hit("AB", "àá", 1650, 40), new Hit("CCCCCCCCC", "ááááááááá", 1000, 50)));
 
 			Match group = new Match(new Hit("P", "p", 0, 10), 10);
 			group.AddHit(new Hit("Q", "q", 5, -40));
@@ -105,6 +110,7 @@ namespace BCracker.Tests
 			Assert.Equal(2, new Conf().GetHits(new SearchItem("AB", "")).Length);
 			new Conf().RemoveHits("AB");
 			Assert.Single(new Conf().GetHits());
+			Assert.ThrowsAny<Exception>(() => new DataAdapter(DataAdapterType.Conf).ExecuteUpdate("DELETE FROM NoTable WHERE word = ?", "AB"));
 		}
 
 		[Fact]
