@@ -115,9 +115,10 @@ namespace CtlBCracker
 					da.CloseConnection();
 				}
 			}
-			catch{
-				// Any failure here, including a missing Jet provider, shows the message and opens
-				// a help page.
+			catch(Exception ex){
+				// Any failure here, including a missing Jet provider, is printed and then shows
+				// the message.
+				Console.WriteLine(ex);
 				FixJetDriver();
 			}
 			// Selecting the first book also fires SelectedIndexChanged, which loads that book
@@ -336,6 +337,8 @@ namespace CtlBCracker
 
 		private void btnRetrieve_Click(object sender, System.EventArgs e)
 		{
+			// With no book chosen there is nothing to read; cbBooks_Validating marks the box.
+			if(cbBooks.SelectedItem == null) return;
 			DataAdapter da = new DataAdapter(DataAdapterType.Verse);
 			if(Bible.Equals("old")){
 				// Picks the highest existing chapter at or below the entered one: entering 60 for

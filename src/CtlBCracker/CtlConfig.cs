@@ -229,20 +229,21 @@ namespace CtlBCracker
 
 		private void txtMaxSkip_TextChanged(object sender, System.EventArgs e)
 		{
-			// Empty, non-numeric or too-large-for-int text falls back to 1000. Examples: "abc"
-			// gives 1000, "-5" gives 0, "400000" gives 304805.
+			// Empty, non-numeric or too-large-for-int text falls back to 1000 and is left as
+			// typed. Examples: "abc" gives 1000, "-5" gives 0, "400000" gives 304805.
 			int skipMax = 1000;
+			bool parsed = true;
 			try{
 				skipMax = int.Parse(txtMaxSkip.Text);
 			}catch{
-				
+				parsed = false;
 			}
 
 			skipMax = Math.Min(skipMax,304805);
 			skipMax = Math.Max(0,skipMax);
 
 			// Writing Text back re-enters this handler, which then sees an already clamped number.
-			txtMaxSkip.Text = skipMax.ToString();
+			if (parsed) txtMaxSkip.Text = skipMax.ToString();
 			conf.skipMax = skipMax;
 		}
 

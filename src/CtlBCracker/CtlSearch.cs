@@ -480,7 +480,7 @@ namespace CtlBCracker
 		public void selectVersesPerHit(Hit hit){
 			// highlight the verses of the hit (somehow)
 			if(hit != null && hit.word != null){
-				for(int i=0; i < hit.word.Length;i++){
+				for(int i=0; i < hit.heb.Length;i++){
 					int offset = hit.offset + i*hit.skip;
 				
 					// check if we've already got the verse
@@ -1156,14 +1156,19 @@ namespace CtlBCracker
 			DataAdapter da = new DataAdapter(DataAdapterType.Verse);
 			string sql = "";
 			
-			sql = "Select Distinct Book from OldBibleVerse";
+			// "old" reads OldBibleVerse, any other Bible NewBibleVerse; its first book is shown.
+			string table = Bible.Equals("old") ? "OldBibleVerse" : "NewBibleVerse";
+			sql = "Select Distinct Book from " + table;
 			
 			OleDbDataReader dr= da.ExecuteQuery(sql);
+			dr.Read();
+			string book = dr.GetString(0);
+			dr.Close();
 			
-			sql = "Select Chapter,VerseNo,Verse from OldBibleVerse where Book='Genesis'";
+			sql = "Select Chapter,VerseNo,Verse from " + table + " where Book=?";
 			
 			
-			dr= da.ExecuteQuery(sql);
+			dr= da.ExecuteQuery(sql, book);
 			StringBuilder sb = new StringBuilder();
 			while (dr.Read()) {
 				

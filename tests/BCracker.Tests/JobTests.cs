@@ -115,7 +115,7 @@ namespace BCracker.Tests
 		[Fact]
 		public void ViewingAHitLaysTheMatrixAtItsSkipAndHighlightsIt()
 		{
-			SearchFor("TORA", "תורה");
+			SearchFor("TORAH", "תורה");
 			ListView hits = Ctl<ListView>("lstHits");
 			hits.Items.Cast<ListViewItem>().First(i => ((Hit)i.Tag).offset == 5 && ((Hit)i.Tag).skip == 50).Selected = true;
 			Call(w.ctlSearch, "lstHits_Click", null, EventArgs.Empty);
@@ -126,8 +126,10 @@ namespace BCracker.Tests
 			Assert.Equal("תורה", string.Concat(Enumerable.Range(0, 4).Select(r => dt.Rows[r][5])));
 			Assert.Equal(Color.Blue.ToArgb(), CellColour(grid, 2, 5).ToArgb());
 			Assert.Equal(Color.Gainsboro.ToArgb(), CellColour(grid, 2, 6).ToArgb());
-			Assert.Equal("TORA", w.ctlSearch.pnlLegendLeft.Controls[0].Text);
+			Assert.Equal("TORAH", w.ctlSearch.pnlLegendLeft.Controls[0].Text);
 			Assert.Contains("<b>Genesis - 1 : 1</b> In the beginning", w.ctlSearch.rtReader.Text);
+			Assert.Contains("<b>Genesis - 1 : 5</b>", w.ctlSearch.rtReader.Text);
+			Assert.DoesNotContain("<b>Genesis - 1 : 6</b>", w.ctlSearch.rtReader.Text);   // past the 4 letters
 		}
 
 		/// <summary>
@@ -289,6 +291,8 @@ namespace BCracker.Tests
 			Assert.Equal("Matthew", books.Items[0]);
 			books.SelectedItem = "Jude";
 			Assert.StartsWith("<b>1 : 1 </b>Jude, the servant of Jesus Christ", ((Control)Get(bible, "rtReader")).Text);
+			w.ctlSearch.VerseListener("new");
+			Assert.StartsWith("<b>1 : 1 </b>The book of the generation", w.ctlSearch.rtReader.Text);
 		}
 
 		[Fact]

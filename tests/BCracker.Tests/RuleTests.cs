@@ -146,6 +146,8 @@ namespace BCracker.Tests
 			Assert.Equal(0, new Conf().skipMax);
 			box.Text = "abc";
 			Assert.Equal(1000, new Conf().skipMax);
+			box.Text = "";
+			Assert.Equal("", box.Text);   // cleared to type a new number
 		}
 
 		[Fact]
@@ -157,6 +159,8 @@ namespace BCracker.Tests
 			Call(bible, "btnRetrieve_Click", null, EventArgs.Empty);
 			string text = ((Control)Get(bible, "rtReader")).Text;
 			Assert.StartsWith("<b>50 : 26</b>", text);
+			((ComboBox)Get(bible, "cbBooks")).SelectedIndex = -1;
+			Call(bible, "btnRetrieve_Click", null, EventArgs.Empty);   // no book: nothing read
 
 			((TextBox)Get(bible, "txtVerse")).Text = "x";
 			CancelEventArgs e = new CancelEventArgs();
