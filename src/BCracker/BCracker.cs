@@ -9,8 +9,8 @@ namespace BCracker {
 
 	public class BCracker : System.Windows.Forms.Form {
 		private System.Windows.Forms.Panel pnlBody;
-		private System.Windows.Forms.MenuItem menuItem1;
-		private System.Windows.Forms.MenuItem menuItem2;
+		private System.Windows.Forms.MenuItem miFile;
+		private System.Windows.Forms.MenuItem miEdit;
 
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.MainMenu mainMenu;
@@ -30,16 +30,16 @@ namespace BCracker {
 		private System.Windows.Forms.RadioButton rbOld;
 		private System.Windows.Forms.RadioButton rbNew;
 
-		VerseHandler d;
-		private System.Windows.Forms.MenuItem menuItem3;
-		private System.Windows.Forms.MenuItem menuItem4;
-		private System.Windows.Forms.MenuItem menuItem5;
-		private System.Windows.Forms.MenuItem menuItem6;
-		private System.Windows.Forms.MenuItem menuItem7;
+		VerseHandler verseHandler;
+		private System.Windows.Forms.MenuItem miHelp;
+		private System.Windows.Forms.MenuItem miHelpIndex;
+		private System.Windows.Forms.MenuItem miHelpContents;
+		private System.Windows.Forms.MenuItem miHelpSeparator;
+		private System.Windows.Forms.MenuItem miAbout;
 		private System.Windows.Forms.HelpProvider helpProvider1;
 		private event VerseHandler vevent {
-			add { d += value; }
-			remove { d -= value; }
+			add { verseHandler += value; }
+			remove { verseHandler -= value; }
 		}
 		private Conf conf;
 		private Splash splash;
@@ -69,7 +69,7 @@ namespace BCracker {
 		private System.Windows.Forms.TextBox txtSearch;
 		private System.Windows.Forms.GroupBox groupMatch;
 		private System.Windows.Forms.StatusBar statusBar;
-		private System.Windows.Forms.GroupBox obj_Bible;
+		private System.Windows.Forms.GroupBox groupBible;
 		private System.Windows.Forms.ColumnHeader colWord;
 		private System.Windows.Forms.ColumnHeader colHits;
 		private System.Windows.Forms.ToolTip toolTip;
@@ -149,17 +149,16 @@ namespace BCracker {
 		/// This posts a fixed form body and echoes each response line to the console.
 		/// </summary>
 		private void UpdateWebStats() {
-			System.Net.WebRequest f = System.Net.WebRequest.Create ("http://www.dornetra.example/bco/stats.php");
-			f.Method = "POST";
-			f.ContentType = "application/x-www-form-urlencoded";
-			String s = "msg=alpha beta gamma";
-			byte[] t = System.Text.Encoding.UTF8.GetBytes (s);
-			f.ContentLength = t.Length;
-			System.IO.Stream fs = f.GetRequestStream();
-			fs.Write(t, 0, t.Length);
-			fs.Close();
-			System.Net.WebResponse r = f.GetResponse();
-			System.IO.StreamReader sr = new System.IO.StreamReader(r.GetResponseStream());
+			System.Net.WebRequest request = System.Net.WebRequest.Create ("http://www.dornetra.example/bco/stats.php");
+			request.Method = "POST";
+			request.ContentType = "application/x-www-form-urlencoded";
+			byte[] body = System.Text.Encoding.UTF8.GetBytes ("msg=alpha beta gamma");
+			request.ContentLength = body.Length;
+			System.IO.Stream stream = request.GetRequestStream();
+			stream.Write(body, 0, body.Length);
+			stream.Close();
+			System.Net.WebResponse response = request.GetResponse();
+			System.IO.StreamReader sr = new System.IO.StreamReader(response.GetResponseStream());
 			String line = sr.ReadLine();
 			while (line!=null)
 			{
@@ -167,7 +166,7 @@ namespace BCracker {
 				line = sr.ReadLine();
 			} // end while
 			sr.Close();
-			r.Close();
+			response.Close();
 		} // end method
 		public void PopulateHits() {
 			// this method updates the hits column after loading from the opener file.
@@ -208,26 +207,26 @@ namespace BCracker {
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(BCracker));
 			this.pnlBody = new System.Windows.Forms.Panel();
 			this.mainMenu = new System.Windows.Forms.MainMenu(this.components);
-			this.menuItem1 = new System.Windows.Forms.MenuItem();
+			this.miFile = new System.Windows.Forms.MenuItem();
 			this.miPrint = new System.Windows.Forms.MenuItem();
 			this.miExit = new System.Windows.Forms.MenuItem();
-			this.menuItem2 = new System.Windows.Forms.MenuItem();
+			this.miEdit = new System.Windows.Forms.MenuItem();
 			this.miSearch = new System.Windows.Forms.MenuItem();
 			this.miVerse = new System.Windows.Forms.MenuItem();
 			this.miWizard = new System.Windows.Forms.MenuItem();
 			this.miBible = new System.Windows.Forms.MenuItem();
 			this.miDictionary = new System.Windows.Forms.MenuItem();
 			this.miSettings = new System.Windows.Forms.MenuItem();
-			this.menuItem3 = new System.Windows.Forms.MenuItem();
-			this.menuItem4 = new System.Windows.Forms.MenuItem();
-			this.menuItem5 = new System.Windows.Forms.MenuItem();
-			this.menuItem6 = new System.Windows.Forms.MenuItem();
-			this.menuItem7 = new System.Windows.Forms.MenuItem();
+			this.miHelp = new System.Windows.Forms.MenuItem();
+			this.miHelpIndex = new System.Windows.Forms.MenuItem();
+			this.miHelpContents = new System.Windows.Forms.MenuItem();
+			this.miHelpSeparator = new System.Windows.Forms.MenuItem();
+			this.miAbout = new System.Windows.Forms.MenuItem();
 			this.imageList1 = new System.Windows.Forms.ImageList(this.components);
 			this.navBar = new TD.Eyefinder.NavigationBar();
 			this.navDictionary = new TD.Eyefinder.NavigationPane();
 			this.navBible = new TD.Eyefinder.NavigationPane();
-			this.obj_Bible = new System.Windows.Forms.GroupBox();
+			this.groupBible = new System.Windows.Forms.GroupBox();
 			this.rbNew = new System.Windows.Forms.RadioButton();
 			this.rbOld = new System.Windows.Forms.RadioButton();
 			this.navConfig = new TD.Eyefinder.NavigationPane();
@@ -267,7 +266,7 @@ namespace BCracker {
 			this.timer1 = new System.Windows.Forms.Timer(this.components);
 			this.navBar.SuspendLayout();
 			this.navBible.SuspendLayout();
-			this.obj_Bible.SuspendLayout();
+			this.groupBible.SuspendLayout();
 			this.navSearch.SuspendLayout();
 			this.groupMatch.SuspendLayout();
 			this.pnlMatchButtons.SuspendLayout();
@@ -288,17 +287,17 @@ namespace BCracker {
 			// mainMenu
 			// 
 			this.mainMenu.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-																					 this.menuItem1,
-																					 this.menuItem2,
-																					 this.menuItem3});
+																					 this.miFile,
+																					 this.miEdit,
+																					 this.miHelp});
 			// 
-			// menuItem1
+			// miFile
 			// 
-			this.menuItem1.Index = 0;
-			this.menuItem1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+			this.miFile.Index = 0;
+			this.miFile.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																					  this.miPrint,
 																					  this.miExit});
-			this.menuItem1.Text = "File";
+			this.miFile.Text = "File";
 			// 
 			// miPrint
 			// 
@@ -312,17 +311,17 @@ namespace BCracker {
 			this.miExit.Text = "Exit";
 			this.miExit.Click += new System.EventHandler(this.miExit_Click);
 			// 
-			// menuItem2
+			// miEdit
 			// 
-			this.menuItem2.Index = 1;
-			this.menuItem2.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+			this.miEdit.Index = 1;
+			this.miEdit.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																					  this.miSearch,
 																					  this.miVerse,
 																					  this.miWizard,
 																					  this.miBible,
 																					  this.miDictionary,
 																					  this.miSettings});
-			this.menuItem2.Text = "Edit";
+			this.miEdit.Text = "Edit";
 			// 
 			// miSearch
 			// 
@@ -360,38 +359,38 @@ namespace BCracker {
 			this.miSettings.Text = "Settings";
 			this.miSettings.Click += new System.EventHandler(this.miSettings_Click);
 			// 
-			// menuItem3
+			// miHelp
 			// 
-			this.menuItem3.Index = 2;
-			this.menuItem3.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-																					  this.menuItem4,
-																					  this.menuItem5,
-																					  this.menuItem6,
-																					  this.menuItem7});
-			this.menuItem3.Text = "Help";
+			this.miHelp.Index = 2;
+			this.miHelp.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+																					  this.miHelpIndex,
+																					  this.miHelpContents,
+																					  this.miHelpSeparator,
+																					  this.miAbout});
+			this.miHelp.Text = "Help";
 			// 
-			// menuItem4
+			// miHelpIndex
 			// 
-			this.menuItem4.Index = 0;
-			this.menuItem4.Text = "Index";
-			this.menuItem4.Click += new System.EventHandler(this.menuItem4_Click);
+			this.miHelpIndex.Index = 0;
+			this.miHelpIndex.Text = "Index";
+			this.miHelpIndex.Click += new System.EventHandler(this.miHelpIndex_Click);
 			// 
-			// menuItem5
+			// miHelpContents
 			// 
-			this.menuItem5.Index = 1;
-			this.menuItem5.Text = "Contents";
-			this.menuItem5.Click += new System.EventHandler(this.menuItem5_Click);
+			this.miHelpContents.Index = 1;
+			this.miHelpContents.Text = "Contents";
+			this.miHelpContents.Click += new System.EventHandler(this.miHelpContents_Click);
 			// 
-			// menuItem6
+			// miHelpSeparator
 			// 
-			this.menuItem6.Index = 2;
-			this.menuItem6.Text = "-";
+			this.miHelpSeparator.Index = 2;
+			this.miHelpSeparator.Text = "-";
 			// 
-			// menuItem7
+			// miAbout
 			// 
-			this.menuItem7.Index = 3;
-			this.menuItem7.Text = "About Bible Code Oracle";
-			this.menuItem7.Click += new System.EventHandler(this.menuItem7_Click);
+			this.miAbout.Index = 3;
+			this.miAbout.Text = "About Bible Code Oracle";
+			this.miAbout.Click += new System.EventHandler(this.miAbout_Click);
 			// 
 			// imageList1
 			// 
@@ -453,7 +452,7 @@ namespace BCracker {
 			// 
 			// navBible
 			// 
-			this.navBible.Controls.Add(this.obj_Bible);
+			this.navBible.Controls.Add(this.groupBible);
 			this.navBible.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.navBible.LargeImage = ((System.Drawing.Image)(resources.GetObject("navBible.LargeImage")));
 			this.navBible.Location = new System.Drawing.Point(1, 26);
@@ -464,18 +463,18 @@ namespace BCracker {
 			this.navBible.Text = "     Bible";
 			this.toolTip.SetToolTip(this.navBible, "Bible");
 			// 
-			// obj_Bible
+			// groupBible
 			// 
-			this.obj_Bible.Controls.Add(this.rbNew);
-			this.obj_Bible.Controls.Add(this.rbOld);
-			this.obj_Bible.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.obj_Bible.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
-			this.obj_Bible.Location = new System.Drawing.Point(0, 0);
-			this.obj_Bible.Name = "obj_Bible";
-			this.obj_Bible.Size = new System.Drawing.Size(190, 215);
-			this.obj_Bible.TabIndex = 0;
-			this.obj_Bible.TabStop = false;
-			this.obj_Bible.Text = "Select Bible";
+			this.groupBible.Controls.Add(this.rbNew);
+			this.groupBible.Controls.Add(this.rbOld);
+			this.groupBible.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.groupBible.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.groupBible.Location = new System.Drawing.Point(0, 0);
+			this.groupBible.Name = "groupBible";
+			this.groupBible.Size = new System.Drawing.Size(190, 215);
+			this.groupBible.TabIndex = 0;
+			this.groupBible.TabStop = false;
+			this.groupBible.Text = "Select Bible";
 			// 
 			// rbNew
 			// 
@@ -876,7 +875,7 @@ namespace BCracker {
 			this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
 			this.navBar.ResumeLayout(false);
 			this.navBible.ResumeLayout(false);
-			this.obj_Bible.ResumeLayout(false);
+			this.groupBible.ResumeLayout(false);
 			this.navSearch.ResumeLayout(false);
 			this.groupMatch.ResumeLayout(false);
 			this.pnlMatchButtons.ResumeLayout(false);
@@ -932,7 +931,7 @@ namespace BCracker {
 						pnlBody.Controls.Add(ctlBible);
 						// This replaces any earlier handler instead of adding one. The testament
 						// radio buttons invoke it.
-						d=new VerseHandler(ctlBible.VerseListener);			
+						verseHandler=new VerseHandler(ctlBible.VerseListener);			
 						pnlBody.BringToFront();
 					} // end if fi
 					break;
@@ -995,22 +994,22 @@ namespace BCracker {
 			System.Data.DataTable hits=conf.GetHitsPerWord();
 			System.Data.DataTable heb=conf.GetHeb();
 			for (int row=0;row<hits.Rows.Count;row++) {
-				string nvoc=(string)hits.Rows[row]["_word"];
+				string word=(string)hits.Rows[row]["_word"];
 				int num=(int)hits.Rows[row]["_count"];
 				string uni="";
 				int i;
 				// This is a linear scan, and the first row with the same word wins. With no row,
 				// an empty string is converted.
 				for (i=0;i<heb.Rows.Count;i++) {
-					if ((string)heb.Rows[i]["word"]==nvoc) {
+					if ((string)heb.Rows[i]["word"]==word) {
 						uni=(string)heb.Rows[i]["heb"];
 						break;
 					} // end if fi
 				} // end for
-				MatchClass mc=new MatchClass(nvoc,num);
+				MatchClass mc=new MatchClass(word,num);
 				ListViewItem lvi=new ListViewItem(new string[2] {mc.word,mc.count.ToString()});
 				// LstMatcherToPivots reads this Tag back, so it must stay a SearchItem.
-				lvi.Tag=new SearchItem(nvoc,Trans.HebToUni(uni));
+				lvi.Tag=new SearchItem(word,Trans.HebToUni(uni));
 				lstMatcher.Items.Add(lvi);
 			} // end for
 		} // end mehod
@@ -1088,10 +1087,10 @@ namespace BCracker {
 				lHebrew.Text=key+lHebrew.Text;
 		} // end KeyListener
 		private void rbOld_CheckedChanged(object sender, System.EventArgs e) {
-			if (rbOld.Checked && d!=null) d("old");
+			if (rbOld.Checked && verseHandler!=null) verseHandler("old");
 		} // end method
 		private void rbNew_CheckedChanged(object sender, System.EventArgs e) {
-			if (rbNew.Checked && d!=null) d("new");
+			if (rbNew.Checked && verseHandler!=null) verseHandler("new");
 		} // end method
 		private void btnClear_Click(object sender, System.EventArgs e) {
 			ctlSearch.Clear();
@@ -1099,20 +1098,18 @@ namespace BCracker {
 			lHebrew.Text="";
 		} // end method
 
-		private void menuItem4_Click(object sender, System.EventArgs e)
+		private void miHelpIndex_Click(object sender, System.EventArgs e)
 		{
-			// Index
 			Help.ShowHelpIndex(this, helpProvider1.HelpNamespace);
 		}
 
-		private void menuItem5_Click(object sender, System.EventArgs e)
+		private void miHelpContents_Click(object sender, System.EventArgs e)
 		{
-			// Contents
 			Help.ShowHelp(this, helpProvider1.HelpNamespace);
 			
 		}
 
-		private void menuItem7_Click(object sender, System.EventArgs e)
+		private void miAbout_Click(object sender, System.EventArgs e)
 		{
 			frmAbout frm=new frmAbout();
 			frm.ShowDialog(this);

@@ -197,7 +197,7 @@ namespace CtlBCracker
 			this.Controls.Add(this.groupMisc);
 			this.Name = "CtlConfig";
 			this.Size = new System.Drawing.Size(392, 333);
-			this.Load += new System.EventHandler(this.CtlEmail_Load);
+			this.Load += new System.EventHandler(this.CtlConfig_Load);
 			((System.ComponentModel.ISupportInitialize)(this.trackBarMatchWidth)).EndInit();
 			this.groupEngine.ResumeLayout(false);
 			this.groupEngine.PerformLayout();
@@ -207,7 +207,7 @@ namespace CtlBCracker
 		}
 		#endregion
 
-		private void CtlEmail_Load(object sender, System.EventArgs e)
+		private void CtlConfig_Load(object sender, System.EventArgs e)
 		{
 		
 		}

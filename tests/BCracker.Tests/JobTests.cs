@@ -394,7 +394,7 @@ namespace BCracker.Tests
 		[Fact]
 		public void AboutShowsTheVersionAndExitClosesTheWindow()
 		{
-			Assert.Equal(1, Dismissing(() => Call(w, "menuItem7_Click", null, EventArgs.Empty), "frmAbout"));
+			Assert.Equal(1, Dismissing(() => Call(w, "miAbout_Click", null, EventArgs.Empty), "frmAbout"));
 			Assert.Contains("Bible Code Oracle", closedText);
 			Assert.Contains(typeof(BCracker).Assembly.GetName().Version.ToString(), closedText);
 
