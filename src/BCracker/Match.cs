@@ -121,14 +121,14 @@ namespace BCracker
     {
         public Queue hits;
         private Conf conf;
-        private SearchDelegate f;
+        private SearchDelegate handlers;
 
         public event SearchDelegate searchEvent
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { f += value; }
+            add { handlers += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { f -= value; }
+            remove { handlers -= value; }
         }
         private Thread thread;
         private SearchItem[] pivotWords;
@@ -141,8 +141,8 @@ namespace BCracker
             this.parent = parent;
             // Handlers are added straight to the delegate; the background thread calls it, so the
             // handlers must marshal to the UI thread themselves.
-            this.f += new SearchDelegate(parent.searchHandler);
-            this.f += new SearchDelegate(parent.parent.ctlSearch.searchHandler);
+            this.handlers += new SearchDelegate(parent.searchHandler);
+            this.handlers += new SearchDelegate(parent.parent.ctlSearch.searchHandler);
             Init();
         }
 
@@ -290,35 +290,34 @@ namespace BCracker
         public void startMatch()
         {
             this.width = conf.matchWidth;
-            ArrayList list1 = new ArrayList();
-            Hit[] list;
+            ArrayList candidates = new ArrayList();
+            Hit[] wordHits;
             int g;
             foreach (SearchItem si in this.pivotWords)
             {
-                list = conf.GetHits(si);
-                for (g = 0; g < list.Length; g++)
-                    list1.Add(list[g]);
+                wordHits = conf.GetHits(si);
+                for (g = 0; g < wordHits.Length; g++)
+                    candidates.Add(wordHits[g]);
             }
 
             // Every hit of every pivot word is a candidate. A pivot hit never joins its own group
             // because equal offsets are rejected.
-            Hit[] hits = new Hit[list1.Count];
-            hits = (Hit[])list1.ToArray(typeof(Hit));
+            Hit[] hits = (Hit[])candidates.ToArray(typeof(Hit));
             int tot = hits.Length;
 
-            Hit[] list2;
-            int i, p;
+            Hit[] pivotHits;
+            int i;
             Match match;
             int j;
             foreach (SearchItem si in this.pivotWords)
             {
-                list2 = conf.GetHits(si);
-                for (i=0, p = list2.Length; i<p; i++)
+                pivotHits = conf.GetHits(si);
+                for (i=0; i<pivotHits.Length; i++)
                 {
                     // Sent once per pivot hit, then Match for each group with more than one hit,
                     // then MatchDone when all are done.
-                    f(SearchStatus.MatchSearching, list2[i], null);
-                    match = new Match(list2[i], this.width);
+                    handlers(SearchStatus.MatchSearching, pivotHits[i], null);
+                    match = new Match(pivotHits[i], this.width);
                     for (j = 0; j < tot; j++)
                     {
                         if (match.Matches(hits[j]))
@@ -327,36 +326,33 @@ namespace BCracker
                         }
                     }
                     if (match.IsMatched())
-                        this.f(SearchStatus.Match, null, match);
+                        this.handlers(SearchStatus.Match, null, match);
                 }
             }
-            this.f(SearchStatus.MatchDone, null, null);
+            this.handlers(SearchStatus.MatchDone, null, null);
         }
 
         public void startAutomatch()
         {
             this.width = conf.matchWidth;
-            Hit[] list1;
+            Hit[] pivotHits;
             int i;
-            int p1;
             Hit[] hits;
-            int q1;
             int j;
             Match match;
             bool found;
             foreach (SearchItem si in this.pivotWords)
             {
-                list1 = conf.GetHits(si);
+                pivotHits = conf.GetHits(si);
                 // Here candidates are all hits in the configuration, fetched again for each pivot
                 // word.
                 hits = conf.GetHits();
-                q1 = hits.Length;
                 found = false;
-                for (i = 0, p1 = list1.Length; i < p1; i++)
+                for (i = 0; i < pivotHits.Length; i++)
                 {
-                    f(SearchStatus.MatchSearching, list1[i], null);
-                    match = new Match(list1[i], this.width);
-                    for (j = 0; j < q1; j++)
+                    handlers(SearchStatus.MatchSearching, pivotHits[i], null);
+                    match = new Match(pivotHits[i], this.width);
+                    for (j = 0; j < hits.Length; j++)
                     {
                         if (match.Matches(hits[j]))
                         {
@@ -365,12 +361,12 @@ namespace BCracker
                         }
                     }
                     if (match.IsMatched())
-                        this.f(SearchStatus.Match, null, match);
+                        this.handlers(SearchStatus.Match, null, match);
                 }
                 if (!found)
-                    this.f(SearchStatus.MatchNotFound, new Hit(si.eng, "", 0, 0), null);
+                    this.handlers(SearchStatus.MatchNotFound, new Hit(si.eng, "", 0, 0), null);
             }
-            this.f(SearchStatus.MatchDone, null, null);
+            this.handlers(SearchStatus.MatchDone, null, null);
         }
 
         public void startThread()
@@ -397,27 +393,27 @@ namespace BCracker
         public ListViewItem GetListViewItem()
         {
             int i = 0;
-            StringBuilder sb1 = new StringBuilder();
-            StringBuilder sb2 = new StringBuilder();
-            StringBuilder sb3 = new StringBuilder();
-            StringBuilder sb4 = new StringBuilder();
+            StringBuilder words = new StringBuilder();
+            StringBuilder hebrews = new StringBuilder();
+            StringBuilder skips = new StringBuilder();
+            StringBuilder offsets = new StringBuilder();
             foreach (Hit hit in this.hits)
             {
-                sb1.Append(hit.word);
-                sb2.Append(Trans.HebToUni(hit.heb));
-                sb3.Append(hit.skip);
-                sb4.Append(hit.offset);
+                words.Append(hit.word);
+                hebrews.Append(Trans.HebToUni(hit.heb));
+                skips.Append(hit.skip);
+                offsets.Append(hit.offset);
 				i++;
 				// The separator goes between entries only, not after the last one.
 				if (i != this.hits.Count)
 				{    
-					foreach (StringBuilder sb in new StringBuilder[] {sb1, sb2,sb3,sb4})
+					foreach (StringBuilder sb in new StringBuilder[] {words, hebrews, skips, offsets})
 						sb.Append(" / ");
 				}
             }
 
-			ListViewItem item = new ListViewItem(new string[] { sb1.ToString(),
-                sb2.ToString(), sb3.ToString(), sb4.ToString() });
+			ListViewItem item = new ListViewItem(new string[] { words.ToString(),
+                hebrews.ToString(), skips.ToString(), offsets.ToString() });
             // Lets the list row lead back to its group.
             item.Tag = this;
 

@@ -9,8 +9,8 @@ namespace BCracker{
 	public class Search{
 
 		public event SearchDelegate searchEvent {
-			add { h += value; }
-			remove { h -= value; }
+			add { handlers += value; }
+			remove { handlers -= value; }
 		}
 
 		/// <summary>
@@ -34,7 +34,7 @@ namespace BCracker{
 		/// positions of that letter in ascending order.
 		/// </summary>
 		ArrayList[]    index = new ArrayList[256];
-		SearchDelegate h;
+		SearchDelegate handlers;
 
 		public 	bool          matrixValid = false;
 
@@ -148,7 +148,7 @@ namespace BCracker{
 		}
 		public void Find(){
 			try{
-				h(SearchStatus.Start, null, null);
+				handlers(SearchStatus.Start, null, null);
 				int skipMax = conf.skipMax;
 				while (qSearches.Count!=0) 
 				{
@@ -170,24 +170,21 @@ namespace BCracker{
 					long inLoop   = 0;	
 					long findLoop = 0;
 
-					int[] fi  = new int[1];
-					int[] si  = new int[1];
-
 					// Candidate pairs come from the positions of the first two letters; their
 					// distance is the skip, and FindWord checks only from the third letter on. The
 					// word needs at least two letters.
-					fi  = (int[])index[ (char)heb[0] ].ToArray(typeof(Int32));
-					si  = (int[])index[ (char)heb[1] ].ToArray(typeof(Int32));
+					int[] firsts  = (int[])index[ heb[0] ].ToArray(typeof(Int32));
+					int[] seconds  = (int[])index[ heb[1] ].ToArray(typeof(Int32));
 
 					int heblen_1 = len-1;
 					bool tooMany = false;
 
-					foreach (int first in fi) 
+					foreach (int first in firsts) 
 					{
 						// Sends a progress event every 101 first-letter positions.
 						if (outLoop++ % 101 == 0) {
-							Hit hhh = new Hit(eng, heb, first,0);
-							h(SearchStatus.Searching, hhh, null);
+							Hit progress = new Hit(eng, heb, first,0);
+							handlers(SearchStatus.Searching, progress, null);
 						}
 
 						// limit skip within the boundary of the Table 
@@ -195,7 +192,7 @@ namespace BCracker{
 						int skipEnd   = Math.Min(((int)matrixSize - first) / heblen_1, skipMax);
 						int skipStart = Math.Max(-(first / heblen_1), -skipMax);
 
-						foreach (int second in si) {
+						foreach (int second in seconds) {
 
 							inLoop++;
 							int skip = second - first;
@@ -206,11 +203,11 @@ namespace BCracker{
 
 								if (FindWord(first, skip, heb))	{
 									Hit hit = new Hit(eng, heb, first, skip);
-									h(SearchStatus.Hit, hit, null);
+									handlers(SearchStatus.Hit, hit, null);
 									
-									// Stops this word after 100000 hits.
-									if (++found >= 100000) {
-										h(SearchStatus.TooManyMatches, hit, null);
+									// Stops this word after FOUND_MAX hits.
+									if (++found >= FOUND_MAX) {
+										handlers(SearchStatus.TooManyMatches, hit, null);
 										tooMany = true;
 										break;
 									}
@@ -227,11 +224,11 @@ namespace BCracker{
 					System.Console.WriteLine("seconds: "+ timer.Duration);
 					System.Console.WriteLine("found: " + found);
 					if (found == 0) {
-						h(SearchStatus.NotFound, new Hit(eng,heb,0,0), null);
+						handlers(SearchStatus.NotFound, new Hit(eng,heb,0,0), null);
 					}
 				}							
 						
-				h(SearchStatus.Done,     null, null);
+				handlers(SearchStatus.Done,     null, null);
 				// Clearing the thread lets startThread start a new search later; a queue that
 				// Find handed over after the loop ended starts one now.
 				lock(this){

@@ -20,7 +20,7 @@ namespace BCracker
 		/// Absolute offsets wrap modulo this value, so a view past the end continues from offset
 		/// zero.
 		/// </summary>
-		const int MAXOFFSET = 304805;
+		const int MAXOFFSET = (int)Search.matrixSize;
 		public TableView(int offset, int cols)
 		{
 			this.offset = offset;

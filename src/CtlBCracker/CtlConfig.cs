@@ -239,7 +239,7 @@ namespace CtlBCracker
 				parsed = false;
 			}
 
-			skipMax = Math.Min(skipMax,304805);
+			skipMax = Math.Min(skipMax,(int)Search.matrixSize);
 			skipMax = Math.Max(0,skipMax);
 
 			// Writing Text back re-enters this handler, which then sees an already clamped number.

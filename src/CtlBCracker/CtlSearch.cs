@@ -290,10 +290,10 @@ namespace CtlBCracker
 
 			int offset = hit.offset;
 			int cols = conf.cols;
-			// Rows are 304805 divided by the column count, rounded down. With cols = 100, offset
+			// Rows are the matrix size divided by the column count, rounded down. With cols = 100, offset
 			// 250 sits at row 2, column 50 and rows = 3048. cols is zero when the skip is zero,
 			// and then this division throws.
-			int rows = 304805/cols;
+			int rows = (int)(Search.matrixSize/cols);
 			int row = offset/cols;
 			int col = offset%cols;
 
