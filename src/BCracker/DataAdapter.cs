@@ -71,9 +71,7 @@ namespace BCracker
 			OpenConnection();
 			OleDbCommand Command    = new OleDbCommand(sql);
 			Command.Connection = Connection;
-			OleDbDataReader dr = null;
-			dr = Command.ExecuteReader();
-			return dr;
+			return Command.ExecuteReader();
 		}
 		/// <summary>
 		/// OLE DB binds "?" by position, so values must be in the same order as the placeholders.
@@ -84,9 +82,7 @@ namespace BCracker
 			Command.Connection = Connection;
 			foreach (object value in values)
 				Command.Parameters.AddWithValue("?", value);
-			OleDbDataReader dr = null;
-			dr = Command.ExecuteReader();
-			return dr;
+			return Command.ExecuteReader();
 		}
 		public DataTable DataTable(string sql){
 			OpenConnection();

@@ -57,9 +57,8 @@ namespace BCracker
 		/// </summary>
 		public System.Windows.Forms.ListViewItem GetListViewItem()
 		{
-			System.Windows.Forms.ListViewItem lvItem = null;
             string[] arr = {word, Trans.HebToUni(heb), skip.ToString(),offset.ToString()};
-			lvItem = new System.Windows.Forms.ListViewItem(arr);
+			System.Windows.Forms.ListViewItem lvItem = new System.Windows.Forms.ListViewItem(arr);
 			lvItem.Tag = this;
 
 			return lvItem;

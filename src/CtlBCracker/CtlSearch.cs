@@ -103,8 +103,6 @@ namespace CtlBCracker
 			search.searchEvent += new SearchDelegate(searchHandler);
 
 			ResizeGrids();
-			int x = gridHebrew.VisibleRowCount;
-			int y = gridHebrew.VisibleColumnCount;
 
 			this.AutoScroll=true;
 			this.ScrollControlIntoView(lstHits);
@@ -170,9 +168,6 @@ namespace CtlBCracker
 			// set styles
 			gridHebrew.DataSource = dt;
 			this.Dock = DockStyle.Fill;
-
-			
-			VerseHandler myhand = new VerseHandler(VerseListener);
 
 			updateBook();
 			
@@ -1154,11 +1149,9 @@ namespace CtlBCracker
 		private void updateBook() {
 			
 			DataAdapter da = new DataAdapter(DataAdapterType.Verse);
-			string sql = "";
-			
 			// "old" reads OldBibleVerse, any other Bible NewBibleVerse; its first book is shown.
 			string table = Bible.Equals("old") ? "OldBibleVerse" : "NewBibleVerse";
-			sql = "Select Distinct Book from " + table;
+			string sql = "Select Distinct Book from " + table;
 			
 			OleDbDataReader dr= da.ExecuteQuery(sql);
 			dr.Read();
@@ -1187,12 +1180,11 @@ namespace CtlBCracker
 		
 		private void loadVerse(int offset){
 			Verse v = new Verse(offset);
-			v.getVerseString();
 
 			// sVerse keeps growing until a caller resets it, so the reader shows every verse
 			// collected since then.
 			sVerse = sVerse + v.getVerseString()+"<hr>";
-			rtReader.Text = sVerse.ToString();
+			rtReader.Text = sVerse;
 
 			}
 
