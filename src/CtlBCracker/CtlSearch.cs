@@ -285,9 +285,9 @@ namespace CtlBCracker
 
 			int offset = hit.offset;
 			int cols = conf.cols;
-			// Rows are the matrix size divided by the column count, rounded down. With cols = 100, offset
-			// 250 sits at row 2, column 50 and rows = 3048. cols is zero when the skip is zero,
-			// and then this division throws.
+			// Rows are the matrix size divided by the column count, rounded down. With cols = 100,
+			// offset 250 sits at row 2, column 50 and rows = 3048. cols is zero when the skip is
+			// zero, and then this division throws.
 			int rows = (int)(Search.matrixSize/cols);
 			int row = offset/cols;
 			int col = offset%cols;
